@@ -1,0 +1,127 @@
+using System;
+using System.ComponentModel;
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Renravo.NDev
+{
+    /// <summary>
+    /// Shows an error heading above a borderless multiline text box. The close handler hides the
+    /// form instead of disposing it, so one instance can be shown again.
+    /// </summary>
+    public class ErrorDialog : System.Windows.Forms.Form
+    {
+        private System.ComponentModel.IContainer components;
+        private TextBox tbProgressText;
+        private Label lbErrorHeading;
+
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
+        /// <summary>
+        /// Required method for Designer support - do not modify
+        /// the contents of this method with the code editor.
+        /// </summary>
+        private void InitializeComponent()
+        {
+            this.tbProgressText = new System.Windows.Forms.TextBox();
+            this.lbErrorHeading = new System.Windows.Forms.Label();
+            this.SuspendLayout();
+            // 
+            // tbProgressText
+            // 
+            this.tbProgressText.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            | System.Windows.Forms.AnchorStyles.Left) 
+            | System.Windows.Forms.AnchorStyles.Right)));
+            this.tbProgressText.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.tbProgressText.Location = new System.Drawing.Point(12, 34);
+            this.tbProgressText.Multiline = true;
+            this.tbProgressText.Name = "tbProgressText";
+            this.tbProgressText.Size = new System.Drawing.Size(368, 102);
+            this.tbProgressText.TabIndex = 0;
+            // 
+            // lbErrorHeading
+            // 
+            this.lbErrorHeading.Font = new System.Drawing.Font("Microsoft Sans Serif", 11.25F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.lbErrorHeading.Location = new System.Drawing.Point(12, 8);
+            this.lbErrorHeading.Name = "lbErrorHeading";
+            this.lbErrorHeading.Size = new System.Drawing.Size(368, 23);
+            this.lbErrorHeading.TabIndex = 2;
+            this.lbErrorHeading.Text = "Error:";
+            // 
+            // ErrorDialog
+            // 
+            this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
+            this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
+            this.BackColor = System.Drawing.SystemColors.ControlLight;
+            this.ClientSize = new System.Drawing.Size(392, 148);
+            this.Controls.Add(this.lbErrorHeading);
+            this.Controls.Add(this.tbProgressText);
+            this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
+            this.Name = "ProgessDialog";
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.Text = "NDev error";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        public ErrorDialog()
+            : base()
+        {
+            //
+            // Required for Windows Form Designer support
+            //
+            InitializeComponent();
+        }
+
+        public string Heading
+        {
+            get { return lbErrorHeading.Text; }
+            set { lbErrorHeading.Text = value; }
+        }
+
+        public void ClearText()
+        {
+            tbProgressText.Text = string.Empty;
+        }
+
+        public void AddText(string text)
+        {
+            tbProgressText.Text = tbProgressText.Text + text;
+        }
+
+        /// <summary>
+        /// A line break goes in only when the box already holds text, so the first entry has no
+        /// leading blank line.
+        /// </summary>
+        public void AddText(string text, bool asNewLine)
+        {
+            if (tbProgressText.Text != string.Empty)
+            {
+                tbProgressText.Text = tbProgressText.Text + "\n";
+            }
+            AddText(text);
+        }
+
+        /// <summary>
+        /// Replaces both the heading and the text rather than appending. When there is an inner
+        /// exception, its full text is shown instead of the outer one.
+        /// </summary>
+        public void AddText(Exception e)
+        {
+            lbErrorHeading.Text = e.Message;
+            tbProgressText.Text = e.InnerException != null ? e.InnerException.ToString() : e.ToString();
+        }
+
+        private void btnClose_Click(object sender, EventArgs e)
+        {
+            this.Hide();
+        }
+    }
+}
