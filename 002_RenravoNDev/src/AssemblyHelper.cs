@@ -15,8 +15,7 @@ namespace Renravo.NDev
         public static string GetDotNetAssemblyGACedVersion(string assemblyName)
         {
             string output = string.Empty;
-            // Quoted because the startup folder may contain spaces.
-            string path = "\"" + Application.StartupPath + "\\AssemblyVersionChecker.exe\"";
+            string path = Application.StartupPath + "\\AssemblyVersionChecker.exe";
             ProcessStartInfo psi = new ProcessStartInfo(path);
             // Double quotes are stripped so the name cannot close the quoted argument early and
             // split into extra arguments.
@@ -42,7 +41,7 @@ namespace Renravo.NDev
         public static string GetDotNetAssemblyAvailableVersion(string assemblyName, string assemblyPath)
         {
             string output = string.Empty;
-            string path = "\"" + Application.StartupPath + "\\AssemblyVersionChecker.exe\"";
+            string path = Application.StartupPath + "\\AssemblyVersionChecker.exe";
             ProcessStartInfo psi = new ProcessStartInfo(path);
             psi.Arguments = string.Format("\"{0}\" /path:\"{1}\"", SanitizeArgument(assemblyName), SanitizeArgument(assemblyPath));
             psi.RedirectStandardOutput = true;

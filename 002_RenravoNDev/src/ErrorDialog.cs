@@ -14,6 +14,7 @@ namespace Renravo.NDev
         private System.ComponentModel.IContainer components;
         private TextBox tbProgressText;
         private Label lbErrorHeading;
+        private Button btnClose;
 
         protected override void Dispose(bool disposing)
         {
@@ -32,6 +33,7 @@ namespace Renravo.NDev
         {
             this.tbProgressText = new System.Windows.Forms.TextBox();
             this.lbErrorHeading = new System.Windows.Forms.Label();
+            this.btnClose = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
             // tbProgressText
@@ -55,12 +57,24 @@ namespace Renravo.NDev
             this.lbErrorHeading.TabIndex = 2;
             this.lbErrorHeading.Text = "Error:";
             // 
+            // btnClose
+            // 
+            this.btnClose.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
+            this.btnClose.Location = new System.Drawing.Point(305, 142);
+            this.btnClose.Name = "btnClose";
+            this.btnClose.Size = new System.Drawing.Size(75, 23);
+            this.btnClose.TabIndex = 1;
+            this.btnClose.Text = "Close";
+            this.btnClose.UseVisualStyleBackColor = true;
+            this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
+            // 
             // ErrorDialog
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.BackColor = System.Drawing.SystemColors.ControlLight;
-            this.ClientSize = new System.Drawing.Size(392, 148);
+            this.ClientSize = new System.Drawing.Size(392, 177);
+            this.Controls.Add(this.btnClose);
             this.Controls.Add(this.lbErrorHeading);
             this.Controls.Add(this.tbProgressText);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;

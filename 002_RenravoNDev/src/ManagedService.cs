@@ -241,9 +241,8 @@ namespace Renravo.NDev
         }
         
         /// <summary>
-        /// Ends every process whose lowercased name equals ServiceName. Only an all-lowercase
-        /// ServiceName can match, e.g. "MySvc" matches nothing. Exceptions from Process.Kill are
-        /// not caught.
+        /// Ends every process whose name equals ServiceName, compared without regard to case, e.g.
+        /// "MySvc" matches a process named "mysvc". Exceptions from Process.Kill are not caught.
         /// </summary>
         public void Kill()
         {
@@ -253,7 +252,7 @@ namespace Renravo.NDev
             Process[] allProcs = System.Diagnostics.Process.GetProcesses();
             foreach (Process p in allProcs)
             {
-                if (p.ProcessName.ToLower() == ServiceName)
+                if (p.ProcessName.ToLower() == ServiceName.ToLower())
                 {
                     p.Kill();
                 }

@@ -95,25 +95,6 @@ namespace Renravo.NDev
         {
             base.OnLoad(e);
 
-            if (listLocalSvcs.Items.Count == 0)
-            {
-                btnAdd.Enabled = false;
-            }
-            else
-            {
-                // Selecting an item raises SelectedIndexChanged, which fills the description and
-                // sets the button state.
-                listLocalSvcs.SelectedIndex = 0;
-            }
-            if (listManagedSvcs.Items.Count == 0)
-            {
-                btnRemove.Enabled = false;
-            }
-            else
-            {
-                listManagedSvcs.SelectedIndex = 0;
-            }
-
             // Set managed list
             foreach (KeyValuePair<string, ManagedService> service in m_managedSvcs)
             {
@@ -135,6 +116,25 @@ namespace Renravo.NDev
                 {
                     listLocalSvcs.Items.Add(service.Key);
                 }
+            }
+
+            if (listLocalSvcs.Items.Count == 0)
+            {
+                btnAdd.Enabled = false;
+            }
+            else
+            {
+                // Selecting an item raises SelectedIndexChanged, which fills the description and
+                // sets the button state.
+                listLocalSvcs.SelectedIndex = 0;
+            }
+            if (listManagedSvcs.Items.Count == 0)
+            {
+                btnRemove.Enabled = false;
+            }
+            else
+            {
+                listManagedSvcs.SelectedIndex = 0;
             }
         }
 
