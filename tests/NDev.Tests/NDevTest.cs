@@ -151,14 +151,14 @@ namespace Renravo.NDev.Tests
             return dialog == null ? null : Find<TextBox>(dialog, "tbProgressText").Text;
         }
 
-        /// <summary>Acts on the first visible form of type T once a modal loop shows it.</summary>
+        /// <summary>Acts on the modal form of type T once it shows.</summary>
         protected static void WhenShown<T>(Action<T> act) where T : Form
         {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 100;
             timer.Tick += delegate
             {
-                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && f.Modal);
                 if (form != null)
                 {
                     timer.Dispose();
