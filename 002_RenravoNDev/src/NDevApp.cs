@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
@@ -28,6 +29,7 @@ namespace Renravo.NDev
         private Dictionary<string, Solution> m_solutions = new Dictionary<string, Solution>();
         private Dictionary<string, DependentAssembly> m_dependentAssemblies = new Dictionary<string, DependentAssembly>();
         private Dictionary<string, string> m_dependentFiles = new Dictionary<string, string>();
+        private List<Interfaces.IPluginable> m_plugins = new List<Interfaces.IPluginable>();
         private ErrorDialog m_errorDialog = new ErrorDialog();
         private Icon m_appIcon;
         private int m_animationFrame;
@@ -63,6 +65,10 @@ namespace Renravo.NDev
                 Settings.Default.WorkingFolder = value;
                 txtWorkingFolder.Text = value;
                 FillSolutionsList();
+                foreach (Interfaces.IPluginable plugin in m_plugins)
+                {
+                    plugin.RefreshUI();
+                }
             }
         }
 
@@ -72,6 +78,51 @@ namespace Renravo.NDev
             txtWorkingFolder.Enabled = enabled;
             btnWorkingFolder.Enabled = enabled;
             chkTopMost.Enabled = enabled;
+            foreach (Interfaces.IPluginable plugin in m_plugins)
+            {
+                if (enabled)
+                {
+                    plugin.EnableUI();
+                }
+                else
+                {
+                    plugin.DisableUI();
+                }
+            }
+        }
+
+        /// <summary>
+        /// Each type that implements IPluginable in an assembly in the plug-ins folder is created,
+        /// handed this window as its host and, when it is a control, shown on a tab of its own.
+        /// </summary>
+        private string LoadPlugins()
+        {
+            string folder = Path.Combine(Application.StartupPath, Settings.Default.PluginsPath);
+            if (!Directory.Exists(folder))
+            {
+                return string.Empty;
+            }
+            foreach (string file in Directory.GetFiles(folder, "*.dll"))
+            {
+                foreach (Type type in Assembly.LoadFrom(file).GetExportedTypes())
+                {
+                    if (typeof(Interfaces.IPluginable).IsAssignableFrom(type) && !type.IsAbstract)
+                    {
+                        Interfaces.IPluginable plugin = (Interfaces.IPluginable)Activator.CreateInstance(type);
+                        plugin.Initialize(this);
+                        m_plugins.Add(plugin);
+                        Control control = plugin as Control;
+                        if (control != null)
+                        {
+                            TabPage page = new TabPage(plugin.DisplayName);
+                            control.Dock = DockStyle.Fill;
+                            page.Controls.Add(control);
+                            tabMain.TabPages.Add(page);
+                        }
+                    }
+                }
+            }
+            return string.Empty;
         }
 
         #endregion
@@ -120,6 +171,7 @@ namespace Renravo.NDev
             FillSolutionsList();
             Report(delegate { return ConfigFileHandler.LoadDependenciesList(m_dependentAssemblies, m_dependentFiles); });
             Report(delegate { FillDependenciesList(); return string.Empty; });
+            Report(LoadPlugins);
         }
 
         private void NDevApp_FormClosing(object sender, FormClosingEventArgs e)
