@@ -4,7 +4,6 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.ServiceProcess;
 using System.Threading;
 using System.Windows.Forms;
 using Renravo.NDev.Properties;
