@@ -5,6 +5,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using WindowsHosts;
 
 namespace System.ServiceProcess
@@ -59,6 +60,8 @@ namespace System.ServiceProcess
             }
             Process process = Process.Start(new ProcessStartInfo(program, "infinity") { UseShellExecute = false });
             File.WriteAllText(HostsFolder.FilePath(ServiceName + ".pid"), process.Id.ToString());
+            // Until the new process has replaced the forked copy of this one, it doesn't carry the service's name.
+            SpinWait.SpinUntil(() => RunningProcess() != null || process.HasExited, 5000);
         }
 
         public void Stop()
