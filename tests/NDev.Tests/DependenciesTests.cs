@@ -71,7 +71,6 @@ namespace Renravo.NDev.Tests
             string lib = Path.Combine(Folder, "lib");
             MakeAssembly(lib, "Shop.Core", "1.2.3.4");
             MakeAssembly(Path.Combine(Folder, "assembly", "GAC_MSIL", "Shop.Core", "3.0.0.0__0123456789abcdef"), "Shop.Core", "3.0.0.0");
-            Environment.SetEnvironmentVariable("windir", Folder);
             WriteConfig("Dependencies.xml", "<dependencies><dependentAssemblies><assembly name='Shop.Core' publicKey='0123456789abcdef'>"
                 + "<files><file>Shop.Core.dll</file></files><availableLocation>" + lib + "</availableLocation></assembly></dependentAssemblies></dependencies>");
 

@@ -15,7 +15,7 @@ namespace Renravo.NDev.Tests
 {
     /// <summary>
     /// Each test starts from the shipped Config files, with its own folder for the Windows hosts'
-    /// stand-in; all windows live on one UI thread shared by the tests.
+    /// stand-in and the GAC; all windows live on one UI thread shared by the tests.
     /// </summary>
     public abstract class NDevTest : IDisposable
     {
@@ -35,6 +35,7 @@ namespace Renravo.NDev.Tests
         {
             Directory.CreateDirectory(Folder);
             Environment.SetEnvironmentVariable("WINDOWS_HOSTS_DIR", Folder);
+            Environment.SetEnvironmentVariable("windir", Folder);
             foreach (string file in Directory.GetFiles(Path.Combine(RepoRoot, "002_RenravoNDev", "Config")))
             {
                 File.Copy(file, ConfigPath(Path.GetFileName(file)), true);
