@@ -166,8 +166,7 @@ namespace Renravo.NDev
         {
             Report(LoadServices);
             FillServicesList();
-            Report(delegate { return ConfigFileHandler.LoadSolutionsList(m_solutions); });
-            FillSolutionsList();
+            LoadSolutions();
             Report(delegate { return ConfigFileHandler.LoadDependenciesList(m_dependentAssemblies, m_dependentFiles); });
             Report(delegate { FillDependenciesList(); return string.Empty; });
             Report(LoadPlugins);
@@ -407,6 +406,12 @@ namespace Renravo.NDev
 
         #region solutions
 
+        private void LoadSolutions()
+        {
+            Report(delegate { return ConfigFileHandler.LoadSolutionsList(m_solutions); });
+            FillSolutionsList();
+        }
+
         private void FillSolutionsList()
         {
             List<ListViewItem> items = new List<ListViewItem>();
@@ -476,8 +481,7 @@ namespace Renravo.NDev
 
         private void btnRefreshSolutions_Click(object sender, EventArgs e)
         {
-            Report(delegate { return ConfigFileHandler.LoadSolutionsList(m_solutions); });
-            FillSolutionsList();
+            LoadSolutions();
         }
 
         #endregion
