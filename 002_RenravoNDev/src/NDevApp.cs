@@ -64,10 +64,15 @@ namespace Renravo.NDev
                 Settings.Default.WorkingFolder = value;
                 txtWorkingFolder.Text = value;
                 FillSolutionsList();
-                foreach (Interfaces.IPluginable plugin in m_plugins)
-                {
-                    plugin.RefreshUI();
-                }
+                RefreshPlugins();
+            }
+        }
+
+        private void RefreshPlugins()
+        {
+            foreach (Interfaces.IPluginable plugin in m_plugins)
+            {
+                plugin.RefreshUI();
             }
         }
 
@@ -482,6 +487,7 @@ namespace Renravo.NDev
         private void btnRefreshSolutions_Click(object sender, EventArgs e)
         {
             LoadSolutions();
+            RefreshPlugins();
         }
 
         #endregion

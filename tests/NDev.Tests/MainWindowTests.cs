@@ -51,19 +51,29 @@ namespace Renravo.NDev.Tests
         }
 
         private const string PLUGIN_SOURCE = @"
-public class SamplePlugin : System.Windows.Forms.UserControl, Renravo.NDev.Interfaces.IPluginable
+public abstract class Recorder : System.Windows.Forms.UserControl, Renravo.NDev.Interfaces.IPluginable
 {
-    private Renravo.NDev.Interfaces.IHost m_host;
-    public string DisplayName { get { return ""Sample""; } }
-    public void Initialize(Renravo.NDev.Interfaces.IHost host) { m_host = host; Text = host.WorkingFolder; }
-    public void RefreshUI() { Text = m_host.WorkingFolder; }
+    public Renravo.NDev.Interfaces.IHost Host;
+    public abstract string DisplayName { get; }
+    public void Initialize(Renravo.NDev.Interfaces.IHost host) { Host = host; }
+    public void RefreshUI() { Text += "" refreshed""; }
     public void EnableUI() { Text += "" enabled""; }
     public void DisableUI() { Text += "" disabled""; }
-    protected override void OnClick(System.EventArgs e) { m_host.DisableAppUI(); }
+}
+public class Locker : Recorder
+{
+    public override string DisplayName { get { return ""Locker""; } }
+    public void Lock() { Host.DisableAppUI(); }
+    public void Unlock() { Host.EnableAppUI(); }
+}
+public class Mover : Recorder
+{
+    public override string DisplayName { get { return ""Mover""; } }
+    public void MoveTo(string folder) { Host.WorkingFolder = folder; }
 }";
 
         [Fact]
-        public void APluginInThePluginsFolderGetsATabAndSharesTheHost()
+        public void PluginsInThePluginsFolderGetTabsAndShareTheHost()
         {
             string plugins = Path.Combine(Application.StartupPath, "Plugins");
             Directory.CreateDirectory(plugins);
@@ -74,21 +84,33 @@ public class SamplePlugin : System.Windows.Forms.UserControl, Renravo.NDev.Inter
                 OnUi(() =>
                 {
                     NDevApp app = OpenApp();
-                    app.WorkingFolder = "/src/shop";
-                    UserControl plugin = Find<TabControl>(app, "tabMain").TabPages.Cast<TabPage>().Single(p => p.Text == "Sample").Controls.OfType<UserControl>().Single();
-                    Assert.Equal("/src/shop", plugin.Text);
+                    TabControl tabs = Find<TabControl>(app, "tabMain");
+                    Control[] shown = tabs.TabPages.Cast<TabPage>().Skip(3).Select(p => p.Controls.Cast<Control>().Single()).ToArray();
+                    Assert.Equal(new[] { "Locker", "Mover" }, tabs.TabPages.Cast<TabPage>().Skip(3).Select(p => p.Text));
+                    Assert.All(shown, plugin => Assert.Same(app, plugin.GetType().GetField("Host").GetValue(plugin)));
 
-                    plugin.GetType().GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(plugin, new object[] { System.EventArgs.Empty });
-                    Assert.False(Find<TabControl>(app, "tabMain").Enabled);
-                    app.EnableAppUI();
-                    Assert.True(Find<TabControl>(app, "tabMain").Enabled);
-                    Assert.Equal("/src/shop disabled enabled", plugin.Text);
+                    Call(shown[0], "Lock");
+                    Assert.False(tabs.Enabled);
+                    Assert.All(shown, plugin => Assert.Equal(" disabled", plugin.Text));
+                    Call(shown[0], "Unlock");
+                    Assert.True(tabs.Enabled);
+                    Assert.All(shown, plugin => Assert.Equal(" disabled enabled", plugin.Text));
+
+                    Call(shown[1], "MoveTo", "/src/shop");
+                    Assert.Equal("/src/shop", app.WorkingFolder);
+                    Assert.Equal("/src/shop", Find<TextBox>(app, "txtWorkingFolder").Text);
+                    Assert.All(shown, plugin => Assert.EndsWith(" refreshed", plugin.Text));
                 });
             }
             finally
             {
                 Directory.Delete(plugins, true);
             }
+        }
+
+        private static void Call(Control plugin, string method, params object[] args)
+        {
+            plugin.GetType().GetMethod(method).Invoke(plugin, args);
         }
     }
 }
