@@ -101,7 +101,8 @@ Usage: AssemblyVersionChecker [assemblyName] (/gac|/path:ASSEMBLY_FULL_PATH)
 				if (dirs.Length == 1)
 				{
 					var versions = Directory.GetDirectories(dirs[0]);
-					Array.Sort(versions);
+					// Each folder is named "version__publicKeyToken"; sorting by the version puts 10.x after 2.x.
+					Array.Sort(versions, delegate(string x, string y) { return new Version(Path.GetFileName(x).Split('_')[0]).CompareTo(new Version(Path.GetFileName(y).Split('_')[0])); });
 					var assemblyPath = Path.Combine(Path.Combine(msilPath, versions[versions.Length - 1]),
 						assemblyName + ".dll");
 					a = Assembly.ReflectionOnlyLoadFrom(assemblyPath);

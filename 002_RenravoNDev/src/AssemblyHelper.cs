@@ -27,13 +27,15 @@ namespace Renravo.NDev
             psi.UseShellExecute = false;
 
 
-            Process proc = Process.Start(psi);
-            StreamReader sr = proc.StandardOutput;
-            while (!proc.HasExited)
+            using (Process proc = Process.Start(psi))
             {
-                proc.WaitForExit(500);
+                StreamReader sr = proc.StandardOutput;
+                while (!proc.HasExited)
+                {
+                    proc.WaitForExit(500);
+                }
+                output = sr.ReadToEnd();
             }
-            output = sr.ReadToEnd();
 
             return output;
         }
@@ -50,13 +52,15 @@ namespace Renravo.NDev
             psi.UseShellExecute = false;
 
 
-            Process proc = Process.Start(psi);
-            StreamReader sr = proc.StandardOutput;
-            while (!proc.HasExited)
+            using (Process proc = Process.Start(psi))
             {
-                proc.WaitForExit(500);
+                StreamReader sr = proc.StandardOutput;
+                while (!proc.HasExited)
+                {
+                    proc.WaitForExit(500);
+                }
+                output = sr.ReadToEnd();
             }
-            output = sr.ReadToEnd();
 
             return output;
         }

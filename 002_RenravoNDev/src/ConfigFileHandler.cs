@@ -161,7 +161,7 @@ namespace Renravo.NDev
                 }
                 catch (Exception e)
                 {
-                    errorMsg += string.Format("Error loading solution '{0}' from the solution list XML. Solution skipped. Exception:{1}", solnNode.Attributes["name"].Value, e.ToString());
+                    errorMsg += string.Format("Error loading solution '{0}' from the solution list XML. Solution skipped. Exception:{1}", solnNode.Attributes["name"] == null ? string.Empty : solnNode.Attributes["name"].Value, e.ToString());
                 }
 
 

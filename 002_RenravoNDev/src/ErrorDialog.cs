@@ -111,14 +111,14 @@ namespace Renravo.NDev
         }
 
         /// <summary>
-        /// A line break goes in only when the box already holds text, so the first entry has no
-        /// leading blank line.
+        /// A line break goes in only when asked for and the box already holds text, so the first
+        /// entry has no leading blank line.
         /// </summary>
         public void AddText(string text, bool asNewLine)
         {
-            if (tbProgressText.Text != string.Empty)
+            if (asNewLine && tbProgressText.Text != string.Empty)
             {
-                tbProgressText.Text = tbProgressText.Text + "\n";
+                tbProgressText.Text = tbProgressText.Text + Environment.NewLine;
             }
             AddText(text);
         }

@@ -76,7 +76,8 @@ namespace Renravo.NDev
                     m_children = new List<ManagedService>();
                     if (!String.IsNullOrEmpty(ParentServiceName))
                     {
-                        ManagedService p = ManagedServiceController.ManagedServices[ParentServiceName];
+                        ManagedService p;
+                        ManagedServiceController.ManagedServices.TryGetValue(ParentServiceName, out p);
                         if (p == null)
                         {
                             throw new ApplicationException(String.Format("Unknown parent service '{0}' found.", ParentServiceName));

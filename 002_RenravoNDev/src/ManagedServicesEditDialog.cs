@@ -171,8 +171,10 @@ namespace Renravo.NDev
             // moved away.
             if (listLocalSvcs.SelectedIndex != -1)
             {
-                ServiceController svc = new ServiceController((String)listLocalSvcs.Items[listLocalSvcs.SelectedIndex]);
-                lbSvcDescription.Text = GetSvcDescription(svc.ServiceName);
+                using (ServiceController svc = new ServiceController((String)listLocalSvcs.Items[listLocalSvcs.SelectedIndex]))
+                {
+                    lbSvcDescription.Text = GetSvcDescription(svc.ServiceName);
+                }
                 btnAdd.Enabled = true;
             }
             else
@@ -207,14 +209,16 @@ namespace Renravo.NDev
         {
             string svcObjPath = "Win32_Service.Name='" + svcName + "'";
             ManagementPath mgPath = new ManagementPath(svcObjPath);
-            ManagementObject mo = new ManagementObject(mgPath);
-            if (mo["Description"] != null)
+            using (ManagementObject mo = new ManagementObject(mgPath))
             {
-                return mo["Description"].ToString();
-            }
-            else
-            {
-                return null;
+                if (mo["Description"] != null)
+                {
+                    return mo["Description"].ToString();
+                }
+                else
+                {
+                    return null;
+                }
             }
         }
 

@@ -116,7 +116,7 @@ namespace Renravo.NDev
         {
             try
             {
-                if (string.Compare(CurrentWebPath(solnWeb), Path.Combine(workingFolder, solnWeb.DebugPath), true) != 0)
+                if (string.Compare(CurrentWebPath(solnWeb), Path.GetFullPath(Path.Combine(workingFolder, solnWeb.DebugPath)), true) != 0)
                 {
                     return false;
                 }

@@ -15,7 +15,7 @@ namespace System.Management
         internal string Path { get; private set; }
     }
 
-    public class ManagementObject
+    public class ManagementObject : IDisposable
     {
         private readonly ManagementPath m_path;
 
@@ -36,6 +36,10 @@ namespace System.Management
                 string description = HostsFolder.Service(m_path.Path.Split('\'')[1])[2];
                 return string.IsNullOrEmpty(description) ? null : description;
             }
+        }
+
+        public void Dispose()
+        {
         }
     }
 }

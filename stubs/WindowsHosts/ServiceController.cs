@@ -16,7 +16,7 @@ namespace System.ServiceProcess
         Running = 4
     }
 
-    public class ServiceController
+    public class ServiceController : IDisposable
     {
         private readonly string m_name;
 
@@ -24,6 +24,10 @@ namespace System.ServiceProcess
         public ServiceController(string name)
         {
             m_name = name;
+        }
+
+        public void Dispose()
+        {
         }
 
         public string ServiceName

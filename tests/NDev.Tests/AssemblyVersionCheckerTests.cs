@@ -36,8 +36,9 @@ namespace Renravo.NDev.Tests
             string msil = Path.Combine(Folder, "assembly", "GAC_MSIL", "Lib");
             MakeAssembly(Path.Combine(msil, "1.0.0.0__d516cb311cfb6e4f"), "Lib", "1.0.0.0");
             MakeAssembly(Path.Combine(msil, "2.0.0.0__d516cb311cfb6e4f"), "Lib", "2.0.0.0");
+            MakeAssembly(Path.Combine(msil, "10.0.0.0__d516cb311cfb6e4f"), "Lib", "10.0.0.0");
 
-            Assert.Equal("2.0.0.0", Run("Lib /gac"));
+            Assert.Equal("10.0.0.0", Run("Lib /gac"));
             Assert.Equal("Unknown", Run("Other /gac"));
         }
 

@@ -37,7 +37,7 @@ namespace Renravo.NDev.Tests
             WriteConfig("Solutions.xml", @"<solutions>
   <solution name='Shop'>
     <assemblies publicKey='0123456789abcdef' redirectVersion='2.5.0.0'><assembly>Shop.Core</assembly><assembly>Shop.Data</assembly></assemblies>
-    <webs><web virtualPath='Shop' releasePath='/srv/release/Shop' debugPath='ShopWeb' /></webs>
+    <webs><web virtualPath='Shop' releasePath='/srv/release/Shop' debugPath='Sites\..\ShopWeb' /></webs>
     <dependentSolutions><solution>Common</solution></dependentSolutions>
   </solution>
   <solution name='Common'>
@@ -75,6 +75,7 @@ namespace Renravo.NDev.Tests
         public void AnUnknownWebAndABrokenSolutionShowTheirErrorsAndTheOtherSolutionsStillWork()
         {
             WriteConfig("Solutions.xml", @"<solutions>
+  <solution><assemblies publicKey='k'><assembly>Nameless.Core</assembly></assemblies></solution>
   <solution name='Broken'><assemblies publicKey='k'><assembly>Broken.Core</assembly></assemblies><webs><web virtualPath='Shop' /></webs></solution>
   <solution name='Ghost'><assemblies publicKey='k'><assembly>Ghost.Core</assembly></assemblies><webs><web virtualPath='Nope' releasePath='/srv/Nope' debugPath='Nope' /></webs></solution>
   <solution name='Good'><assemblies publicKey='k' redirectVersion='3.0.0.0'><assembly>Good.Core</assembly></assemblies></solution>
@@ -83,6 +84,7 @@ namespace Renravo.NDev.Tests
             OnUi(() =>
             {
                 NDevApp app = OpenApp();
+                Assert.Contains("Error loading solution ''", ErrorText());
                 Assert.Contains("Error loading solution 'Broken'", ErrorText());
                 Assert.Equal(new[] { "Ghost", "Good" }, Find<ListView>(app, "lvSolutions").Items.Cast<ListViewItem>().Select(i => i.Text));
                 Assert.Equal("The Web 'Nope' cannot be found. Please check IIS to ensure it exists.", Row(app, "lvSolutions", "Ghost")[2]);
