@@ -36,7 +36,7 @@ namespace Renravo.NDev.Tests
             Directory.CreateDirectory(Folder);
             Environment.SetEnvironmentVariable("WINDOWS_HOSTS_DIR", Folder);
             Environment.SetEnvironmentVariable("windir", Folder);
-            foreach (string file in Directory.GetFiles(Path.Combine(RepoRoot, "002_RenravoNDev", "Config")))
+            foreach (string file in Directory.GetFiles(Path.Combine(RepoRoot, "NDev", "Config")))
             {
                 File.Copy(file, ConfigPath(Path.GetFileName(file)), true);
             }
