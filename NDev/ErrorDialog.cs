@@ -12,7 +12,7 @@ namespace Renravo.NDev
     public class ErrorDialog : System.Windows.Forms.Form
     {
         private System.ComponentModel.IContainer components;
-        private TextBox tbProgressText;
+        private TextBox tbErrorText;
         private Label lbErrorHeading;
         private Button btnClose;
 
@@ -31,22 +31,22 @@ namespace Renravo.NDev
         /// </summary>
         private void InitializeComponent()
         {
-            this.tbProgressText = new System.Windows.Forms.TextBox();
+            this.tbErrorText = new System.Windows.Forms.TextBox();
             this.lbErrorHeading = new System.Windows.Forms.Label();
             this.btnClose = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // 
-            // tbProgressText
+            // tbErrorText
             // 
-            this.tbProgressText.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
+            this.tbErrorText.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
             | System.Windows.Forms.AnchorStyles.Left) 
             | System.Windows.Forms.AnchorStyles.Right)));
-            this.tbProgressText.BorderStyle = System.Windows.Forms.BorderStyle.None;
-            this.tbProgressText.Location = new System.Drawing.Point(12, 34);
-            this.tbProgressText.Multiline = true;
-            this.tbProgressText.Name = "tbProgressText";
-            this.tbProgressText.Size = new System.Drawing.Size(368, 102);
-            this.tbProgressText.TabIndex = 0;
+            this.tbErrorText.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this.tbErrorText.Location = new System.Drawing.Point(12, 34);
+            this.tbErrorText.Multiline = true;
+            this.tbErrorText.Name = "tbErrorText";
+            this.tbErrorText.Size = new System.Drawing.Size(368, 102);
+            this.tbErrorText.TabIndex = 0;
             // 
             // lbErrorHeading
             // 
@@ -76,9 +76,9 @@ namespace Renravo.NDev
             this.ClientSize = new System.Drawing.Size(392, 177);
             this.Controls.Add(this.btnClose);
             this.Controls.Add(this.lbErrorHeading);
-            this.Controls.Add(this.tbProgressText);
+            this.Controls.Add(this.tbErrorText);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.SizableToolWindow;
-            this.Name = "ProgessDialog";
+            this.Name = "ErrorDialog";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "NDev error";
             this.ResumeLayout(false);
@@ -102,12 +102,12 @@ namespace Renravo.NDev
 
         public void ClearText()
         {
-            tbProgressText.Text = string.Empty;
+            tbErrorText.Text = string.Empty;
         }
 
         public void AddText(string text)
         {
-            tbProgressText.Text = tbProgressText.Text + text;
+            tbErrorText.Text = tbErrorText.Text + text;
         }
 
         /// <summary>
@@ -116,9 +116,9 @@ namespace Renravo.NDev
         /// </summary>
         public void AddText(string text, bool asNewLine)
         {
-            if (asNewLine && tbProgressText.Text != string.Empty)
+            if (asNewLine && tbErrorText.Text != string.Empty)
             {
-                tbProgressText.Text = tbProgressText.Text + Environment.NewLine;
+                tbErrorText.Text = tbErrorText.Text + Environment.NewLine;
             }
             AddText(text);
         }
@@ -130,7 +130,7 @@ namespace Renravo.NDev
         public void AddText(Exception e)
         {
             lbErrorHeading.Text = e.Message;
-            tbProgressText.Text = e.InnerException != null ? e.InnerException.ToString() : e.ToString();
+            tbErrorText.Text = e.InnerException != null ? e.InnerException.ToString() : e.ToString();
         }
 
         private void btnClose_Click(object sender, EventArgs e)

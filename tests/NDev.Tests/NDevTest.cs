@@ -149,7 +149,7 @@ namespace Renravo.NDev.Tests
         protected static string ErrorText()
         {
             ErrorDialog dialog = Application.OpenForms.OfType<ErrorDialog>().SingleOrDefault(d => d.Visible);
-            return dialog == null ? null : Find<TextBox>(dialog, "tbProgressText").Text;
+            return dialog == null ? null : Find<TextBox>(dialog, "tbErrorText").Text;
         }
 
         /// <summary>Acts on the modal form of type T once it shows.</summary>
