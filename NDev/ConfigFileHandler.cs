@@ -275,7 +275,7 @@ namespace Renravo.NDev
 
                 foreach (string key in services.Keys)
                 {
-                    ManagedService item = (ManagedService)services[key];
+                    ManagedService item = services[key];
                     docWriter.WriteStartElement("service");
                     docWriter.WriteAttributeString("name", item.DisplayName);
                     docWriter.WriteAttributeString("svcName", item.ServiceName);
@@ -284,7 +284,7 @@ namespace Renravo.NDev
 
                 foreach (string key in svcGroups.Keys)
                 {
-                    ManagedServiceGroup item = (ManagedServiceGroup)svcGroups[key];
+                    ManagedServiceGroup item = svcGroups[key];
 
                     docWriter.WriteStartElement("serviceGroup");
                     docWriter.WriteAttributeString("name", item.Name);
@@ -419,7 +419,7 @@ namespace Renravo.NDev
                 docWriter.WriteStartElement("dependentAssemblies");
                 foreach (string key in dependentAssemblyList.Keys)
                 {
-                    DependentAssembly item = (DependentAssembly)dependentAssemblyList[key];
+                    DependentAssembly item = dependentAssemblyList[key];
                     docWriter.WriteStartElement("assembly");
                     docWriter.WriteAttributeString("name", item.Name);
                     // Written only when non-empty. On reload, a missing key means the default key

@@ -176,9 +176,6 @@ namespace Renravo.NDev
                             break;
                         }
                     }
-
-                    sc = new ServiceController(DisplayName);
-                    ServiceControllerStatus status = sc.Status;
                 }
             }
             catch (System.InvalidOperationException)
@@ -227,7 +224,7 @@ namespace Renravo.NDev
                             }
                         }
 
-                        Thread.Sleep(30); // 30
+                        Thread.Sleep(30);
                         if (sc.Status == ServiceControllerStatus.Stopped)
                         {
                             break;
